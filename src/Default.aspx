@@ -15,7 +15,7 @@
         <telerik:RadScriptManager runat="server" ID="RadScriptManager1" />
 
         <div style="min-height: 230px; width: 840px; height: 230px; max-height: 230px">
-        <telerik:RadGrid ID="rgContent" AutoGenerateColumns="false" AllowPaging="false" GridLines="None" 
+        <telerik:RadGrid ID="rgContent" DataSourceID="odsShippingItems" AutoGenerateColumns="false" AllowPaging="false" GridLines="None" 
                 runat="server" ShowStatusBar="true" AllowAutomaticUpdates="True" 
                 AllowAutomaticInserts="True"
                 AllowSorting="true" AutoGenerateEditColumn="true" OnUpdateCommand="rgContent_UpdateCommand">
@@ -55,9 +55,9 @@
         <asp:Button ID="btnResetData" runat="server" Text="Reset Data" 
                 onclick="btnResetData_Click" />
     
-        <asp:ObjectDataSource ID="odsShippingItems" runat="server" />
+        <asp:ObjectDataSource ID="odsShippingItems" runat="server" TypeName="LBInGrid.ShipingItem" SelectMethod="GetTestItems" />
 
-        <asp:ObjectDataSource ID="odsAvailableShippingOptions" runat="server" />
+        <asp:ObjectDataSource ID="odsAvailableShippingOptions" runat="server" TypeName="LBInGrid.ShippingOptions" SelectMethod="GetAvailableOptions" />
     </div>
     </form>
 </body>
