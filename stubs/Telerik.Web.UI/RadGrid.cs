@@ -64,7 +64,7 @@ namespace Telerik.Web.UI
 
         private bool SortDescending
         {
-            get { return ViewState["SortDescending"] != null; }
+            get { return (bool?)ViewState["SortDescending"] ?? false; }
         }
 
         public void Rebind()
@@ -147,7 +147,7 @@ namespace Telerik.Web.UI
             else if (e.CommandName == "Sort")
             {
                 string field = (string)e.CommandArgument;
-                ViewState["SortDescending"] = field == SortField && !SortDescending ? (object)true : null;
+                ViewState["SortDescending"] = field == SortField && !SortDescending;
                 ViewState["SortField"] = field;
             }
             Rebind();
