@@ -34,9 +34,9 @@ namespace LBInGrid
             
             // now find the appropriate class item
             List<ShipingItem> lItems = Session["TestItems"] as List<ShipingItem>;
-            // An item that is no longer in the session list, for example after a reset, is skipped
-            // and its changes are dropped.
-            ShipingItem xItem = lItems.Find(p => p.ID == nID);
+            // An item that is no longer in the session list, for example after a reset, or a list
+            // that is gone with an expired session, is skipped and its changes are dropped.
+            ShipingItem xItem = lItems?.Find(p => p.ID == nID);
             if (xItem != null)
             {
                 // Removals run before additions, so an option the user moved back ends up assigned

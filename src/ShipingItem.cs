@@ -12,6 +12,7 @@ namespace LBInGrid
         /// the next of three fixed option sets.
         /// </summary>
         static int nOptionSetCnt = 0;
+        static readonly object oOptionSetLock = new object();
 
         private string m_strName;
         private int m_nID;
@@ -67,22 +68,27 @@ namespace LBInGrid
             m_nID = nID;
             m_strName = strName;
             
-            nOptionSetCnt++;
-            // Cycle for the five sample items: 1, 2, 0, 1, 2, which gives {2,3}, {2,4,5}, {1,3},
-            // {2,3}, {2,4,5}.
-            if (nOptionSetCnt == 3) // cycle through three different combinations of shipping options
+            int nOptionSet;
+            lock (oOptionSetLock) // the counter is shared by all sessions' request threads
             {
-                nOptionSetCnt = 0;
+                nOptionSetCnt++;
+                // Cycle for the five sample items: 1, 2, 0, 1, 2, which gives {2,3}, {2,4,5}, {1,3},
+                // {2,3}, {2,4,5}.
+                if (nOptionSetCnt == 3) // cycle through three different combinations of shipping options
+                {
+                    nOptionSetCnt = 0;
+                }
+                nOptionSet = nOptionSetCnt;
             }
-            if (nOptionSetCnt == 0)
+            if (nOptionSet == 0)
             {
                 m_lSOptions.Add(new ShippingOptions2ShippingItem(1, m_nID));
                 m_lSOptions.Add(new ShippingOptions2ShippingItem(3, m_nID));
-            } else if (nOptionSetCnt == 1)
+            } else if (nOptionSet == 1)
             {
                 m_lSOptions.Add(new ShippingOptions2ShippingItem(2, m_nID));
                 m_lSOptions.Add(new ShippingOptions2ShippingItem(3, m_nID));
-            } else if (nOptionSetCnt == 2)
+            } else if (nOptionSet == 2)
             {
                 m_lSOptions.Add(new ShippingOptions2ShippingItem(2, m_nID));
                 m_lSOptions.Add(new ShippingOptions2ShippingItem(4, m_nID));
@@ -141,7 +147,10 @@ namespace LBInGrid
 
         public static void  ResetCounter()
         {
-            nOptionSetCnt = 0; 
+            lock (oOptionSetLock)
+            {
+                nOptionSetCnt = 0;
+            }
         }
 
     }

@@ -17,7 +17,7 @@ namespace LBInGrid.Tests
             new[] { "Fast Track", "Insurance" }, new[] { "Fast Track", "GPS tracked", "Expensive" }
         };
 
-        private readonly HttpClient m_browser = new HttpClient();
+        private HttpClient m_browser = new HttpClient();
         private string m_page;
 
         // Posts the form with its hidden fields, the clicked button and the given list selections.
@@ -83,6 +83,17 @@ namespace LBInGrid.Tests
             string[][] expected = (string[][])FirstSets.Clone();
             expected[2] = new[] { "Fast Track", "Insurance", "Expensive" };
             Assert.Equal(expected, RowSets());
+        }
+
+        [Fact]
+        public void DoneAfterTheSessionIsGoneClosesTheEditForm()
+        {
+            StartFromResetData();
+            Post("rgContent$row2$btnEdit", "Edit");
+            m_browser = new HttpClient(); // the session cookie is gone
+            Post("rgContent$editForm2$btnUpdate", "Done");
+            Assert.DoesNotContain("editForm", m_page);
+            Assert.Equal(5, RowSets().Length);
         }
 
         [Fact]
