@@ -17,7 +17,7 @@ namespace LBInGrid
         private bool m_bShowOnlyUsed;
         private IDNamePairHolder m_dHolderAvaliVals;
         private MasterDetailHolder m_dHolderAssignedVals;
-        private string m_strAvailDSID, m_strAVDSID;
+        private string m_strAvailDSID, m_strAssignedDSID;
         private Object m_oAssignedValsDataSource;
 
         public bool ShowOnlyUsed
@@ -51,12 +51,12 @@ namespace LBInGrid
         {
             get
             {
-                return m_strAVDSID;
+                return m_strAssignedDSID;
             }
 
             set
             {
-                m_strAVDSID = value;
+                m_strAssignedDSID = value;
             }
         }
 
@@ -119,7 +119,7 @@ namespace LBInGrid
             }
             // Binding needs the available options and either an assigned data source ID or an
             // assigned object. Without them the lists stay empty.
-            if (String.IsNullOrEmpty(m_strAvailDSID) || (String.IsNullOrEmpty(m_strAVDSID) && m_oAssignedValsDataSource == null))
+            if (String.IsNullOrEmpty(m_strAvailDSID) || (String.IsNullOrEmpty(m_strAssignedDSID) && m_oAssignedValsDataSource == null))
             {
                 return;
             }
@@ -128,13 +128,13 @@ namespace LBInGrid
             m_dHolderAvaliVals.DataSourceID = m_strAvailDSID;
             m_dHolderAssignedVals = new MasterDetailHolder();
             // A data source ID takes priority over the assigned object when both are set.
-            if (String.IsNullOrEmpty(m_strAVDSID))
+            if (String.IsNullOrEmpty(m_strAssignedDSID))
             {
                 m_dHolderAssignedVals.DataSource = m_oAssignedValsDataSource;
             }
             else
             {
-                m_dHolderAssignedVals.DataSourceID = m_strAVDSID;
+                m_dHolderAssignedVals.DataSourceID = m_strAssignedDSID;
             }
             // The holders are added to the control tree before DataBind so that a DataSourceID can
             // be resolved against the page's data source controls.
